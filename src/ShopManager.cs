@@ -85,6 +85,7 @@ public class ShopManager : MonoBehaviour
 
         if(i == 1 && n >= 1)
         {
+            GetComponent<Renderer>().material.color = Color.white;
         }
         else if (i == 2 && n >= 2)
         {

@@ -110,6 +110,10 @@ public class JobTests
             Click(skins[i]);
             Assert.Equal(tints[i], Skin);
         }
+        Click("LakeSkin");
+        Assert.Equal(Color.blue, Skin);
+        Click("DefaultSkin");
+        Assert.Equal(Color.white, Skin);
     }
 
     [Fact]
@@ -281,7 +285,7 @@ public class JobTests
         Assert.Equal("Menu copy", ActiveScene);
         Assert.Equal(0, PlayerPrefs.GetInt("level"));
         Click("LakeSkin");
-        Assert.Equal(new Color(1, 1, 1, 1), Skin);
+        Assert.Equal(Color.white, Skin);
         Click("ForestSkin");
         Assert.Equal(Color.green, Skin);
     }

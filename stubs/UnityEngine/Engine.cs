@@ -192,7 +192,7 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        Color tint = new Color(1, 1, 1, 1);
+        Color tint = Color.white;
 
         public Color color
         {
@@ -257,7 +257,7 @@ namespace UnityEngine.UI
     public class Image : Behaviour
     {
         Sprite shown;
-        public Color color = new Color(1, 1, 1, 1);
+        public Color color = Color.white;
 
         public Sprite sprite
         {

@@ -42,8 +42,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width = 1024;
-        public static int height = 768;
+        internal static int width = 1024;
+        internal static int height = 768;
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {

@@ -12,8 +12,8 @@ namespace UnityEngine
         /// <summary>Copies a GameObject and its components into the scene as "NAME(Clone)".</summary>
         public static T Instantiate<T>(T original) where T : Object
         {
-            var go = original as GameObject;
-            return (T)(Object)Host.Copy(go, go.transform.position, go.transform.rotation);
+            Transform place = (original as GameObject).transform;
+            return Instantiate(original, place.position, place.rotation);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object

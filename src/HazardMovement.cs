@@ -39,15 +39,15 @@ public class HazardMovement : MonoBehaviour
         {
             if (trig1 == 1)
             {
-                // The pillar rises 2 units every frame while triggered, so the total rise depends
-                // on the frame rate.
-                transform.position = new Vector3(transform.position.x, 2 + transform.position.y, transform.position.z);
+                // The pillar rises 60 units a second (2 a frame at 30 frames a second) while
+                // triggered.
+                transform.position = new Vector3(transform.position.x, 60 * Time.deltaTime + transform.position.y, transform.position.z);
             }
             else if (trig1 == 2)
             {
-                // After the exit delay the pillar sinks 10 units per frame until ExecuteAfterTime
+                // After the exit delay the pillar sinks 300 units a second until ExecuteAfterTime
                 // deactivates it.
-                transform.position = new Vector3(transform.position.x, transform.position.y - 10, transform.position.z);
+                transform.position = new Vector3(transform.position.x, transform.position.y - 300 * Time.deltaTime, transform.position.z);
             }
         }
         else if (type == 1) //tree
@@ -62,13 +62,13 @@ public class HazardMovement : MonoBehaviour
             {
                 if (left)
                 {
-                    // Tips 13° per frame around a pivot 10 units below the start position, at the
-                    // tree's current z.
-                    transform.RotateAround(new Vector3(initialX, initialY - 10, transform.position.z), Vector3.back, 13);
+                    // Tips 390° a second (13° a frame at 30 frames a second) around a pivot 10 units
+                    // below the start position, at the tree's current z.
+                    transform.RotateAround(new Vector3(initialX, initialY - 10, transform.position.z), Vector3.back, 390 * Time.deltaTime);
                 }
                 else
                 {
-                    transform.RotateAround(new Vector3(initialX, initialY - 10, transform.position.z), Vector3.forward, 13);
+                    transform.RotateAround(new Vector3(initialX, initialY - 10, transform.position.z), Vector3.forward, 390 * Time.deltaTime);
                 }
             }
         }
@@ -92,7 +92,7 @@ public class HazardMovement : MonoBehaviour
         {
             if (trig1 == 1)
             {
-                transform.position = new Vector3(transform.position.x, transform.position.y - 1, transform.position.z);
+                transform.position = new Vector3(transform.position.x, transform.position.y - 30 * Time.deltaTime, transform.position.z);
             }
             else if (trig1 == 2)
             {

@@ -109,8 +109,9 @@ public class PlayerControl : MonoBehaviour
             if (player.isActive())
             {
                 GetComponentInChildren<SkinnedMeshRenderer>().enabled = true;
-                // The camera advances 2 units per frame, so forward speed depends on frame rate.
-                mainCam.transform.position = new Vector3(mainCam.transform.position.x, mainCam.transform.position.y, mainCam.transform.position.z + 2);
+                // The camera advances 60 units a second (2 a frame at 30 frames a second), the pace
+                // at which HazardManager lays the song out.
+                mainCam.transform.position = new Vector3(mainCam.transform.position.x, mainCam.transform.position.y, mainCam.transform.position.z + 60 * Time.deltaTime);
             }
         }
     }

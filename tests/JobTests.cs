@@ -19,6 +19,7 @@ public class JobTests
     {
         Console.SetOut(screen);
         PlayerPrefs.DeleteAll();
+        Host.RefreshRate = 60;
         Scenes.Register();
     }
 
@@ -157,9 +158,13 @@ public class JobTests
         Assert.Equal(2, All("Wing(Clone)").Length);
     }
 
-    [Fact]
-    public void HazardsMoveByTheirType()
+    // Vsync halves the display's rate: 30 frames a second at 60 Hz, 60 at 120 Hz, where each frame
+    // moves half as far.
+    [Theory, InlineData(60), InlineData(120)]
+    public void HazardsMoveByTheirType(int hertz)
     {
+        Host.RefreshRate = hertz;
+        float step = 60f / hertz;
         Begin("Prototype", 1);
         Host.Run(1.2f);
         var trig = Find("HazardTrig");
@@ -168,12 +173,12 @@ public class JobTests
         Touch(pillar, trig);
         float y = pillar.transform.position.y;
         Host.Frame();
-        Assert.Equal(y + 2, pillar.transform.position.y);
+        Assert.Equal(y + 2 * step, pillar.transform.position.y, 3);
         Touch(pillar, trig, false);
         Host.Run(0.12f);
         y = pillar.transform.position.y;
         Host.Frame();
-        Assert.Equal(y - 10, pillar.transform.position.y);
+        Assert.Equal(y - 10 * step, pillar.transform.position.y, 3);
         Host.Run(0.1f);
         Assert.False(pillar.activeInHierarchy);
 
@@ -181,7 +186,7 @@ public class JobTests
         float[] x = trees.Select(t => t.transform.position.x).ToArray();
         Host.Touch(trees[0], trig, true);
         Touch(trees[1], trig);
-        float tip = 10 * (float)Math.Sin(13 * Math.PI / 180);
+        float tip = 10 * (float)Math.Sin(13 * step * Math.PI / 180);
         Assert.Equal(tip, Math.Abs(trees[0].transform.position.x - x[0]), 3);
         Assert.Equal(-(trees[0].transform.position.x - x[0]), trees[1].transform.position.x - x[1], 3);
 
@@ -194,7 +199,7 @@ public class JobTests
         Touch(barrel, trig);
         y = barrel.transform.position.y;
         Host.Frame();
-        Assert.Equal(y - 1, barrel.transform.position.y);
+        Assert.Equal(y - step, barrel.transform.position.y, 3);
     }
 
     [Fact]
@@ -235,6 +240,11 @@ public class JobTests
         float z = cam.transform.position.z;
         Host.Frame();
         Assert.Equal(z + 2, cam.transform.position.z);
+        // At 120 Hz vsync gives 60 frames a second; the camera keeps the song's 60 units a second.
+        Host.RefreshRate = 120;
+        z = cam.transform.position.z;
+        Host.Run(1);
+        Assert.Equal(z + 60, cam.transform.position.z, 0.01);
     }
 
     [Fact]

@@ -18,8 +18,8 @@ public class HazardManager : MonoBehaviour
 
     private string[] song;
     int i;
-    int num;
-    float delay;
+    int count;
+    float songTime;
 
     void Start()
     {
@@ -51,13 +51,13 @@ public class HazardManager : MonoBehaviour
     {
         // Delays add up to a running song time, so each hazard's distance is measured from the
         // start and not from the previous hazard.
-        delay += float.Parse(song[i + 1]);
+        songTime += float.Parse(song[i + 1]);
 
         // The running count of placed hazards goes in as the last argument.
-        Spawn2(song[i], song[i + 3], song[i + 4], delay, num);
+        Spawn2(song[i], song[i + 3], song[i + 4], songTime, count);
 
         i += 6;
-        num += 1;
+        count += 1;
         if (i < song.Length)
         {
             // The next record is scheduled with zero delay instead of looping, so placing is
@@ -103,24 +103,23 @@ public class HazardManager : MonoBehaviour
 
     }
 
-    void Spawn2(string hz, string x, string y, float z, int i)
+    void Spawn2(string hz, string x, string y, float songTime, int count)
     {
-        Vector3 spawnPos = new Vector3();
         // z sits 60 units ahead per unit of song time. For example, delays 0.5 and 0.5 give z
         // offsets of 30 and 60 from the spawn point.
-        spawnPos = new Vector3(spawnPoints[0].position.x - float.Parse(x), spawnPoints[0].position.y - float.Parse(y), spawnPoints[0].position.z + z*60);
+        Vector3 spawnPos = new Vector3(spawnPoints[0].position.x - float.Parse(x), spawnPoints[0].position.y - float.Parse(y), spawnPoints[0].position.z + songTime*60);
 
         if (hz == "p")
         {
 
-                GameObject i1 = ObjectPooler.SharedInstance.GetPooledPillar();
+                GameObject pillar = ObjectPooler.SharedInstance.GetPooledPillar();
                 // The pool can return null. In that case this hazard is skipped and the record
                 // still counts as placed.
-                if (i1 != null)
+                if (pillar != null)
                 {
-                    i1.transform.position = spawnPos;
-                    i1.transform.rotation = spawnPoints[0].rotation;
-                    i1.SetActive(true);
+                    pillar.transform.position = spawnPos;
+                    pillar.transform.rotation = spawnPoints[0].rotation;
+                    pillar.SetActive(true);
                 }
             enemy[0].GetComponent<HazardMovement>().type = 0;
         }
@@ -161,34 +160,34 @@ public class HazardManager : MonoBehaviour
         }
         else if (hz == "bl")
         {
-                GameObject i4 = ObjectPooler.SharedInstance.GetPooledBarrel();
-                if (i4 != null)
+                GameObject barrel = ObjectPooler.SharedInstance.GetPooledBarrel();
+                if (barrel != null)
                 {
-                    i4.transform.position = spawnPos;
-                    i4.transform.rotation = Quaternion.Euler(0, 0, 90);
-                    i4.SetActive(true);
+                    barrel.transform.position = spawnPos;
+                    barrel.transform.rotation = Quaternion.Euler(0, 0, 90);
+                    barrel.SetActive(true);
                 }
             enemy[3].GetComponent<HazardMovement>().type = 3;
         }
         else if (hz == "m")
         {
-                GameObject i5 = ObjectPooler.SharedInstance.GetPooledMeteor();
-                if (i5 != null)
+                GameObject meteor = ObjectPooler.SharedInstance.GetPooledMeteor();
+                if (meteor != null)
                 {
-                    i5.transform.position = spawnPos;
-                    i5.transform.rotation = spawnPoints[0].rotation;
-                    i5.SetActive(true);
+                    meteor.transform.position = spawnPos;
+                    meteor.transform.rotation = spawnPoints[0].rotation;
+                    meteor.SetActive(true);
                 }
             enemy[4].GetComponent<HazardMovement>().type = 4;
         }
         else if (hz == "bt")
         {
 
-                GameObject i6 = ObjectPooler.SharedInstance.GetPooledBoat();
-                if (i6 != null)
+                GameObject boat = ObjectPooler.SharedInstance.GetPooledBoat();
+                if (boat != null)
                 {
-                    i6.transform.position = spawnPos;
-                    i6.SetActive(true);
+                    boat.transform.position = spawnPos;
+                    boat.SetActive(true);
                 }
             enemy[5].GetComponent<HazardMovement>().type = 5;
 

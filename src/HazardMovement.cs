@@ -79,13 +79,13 @@ public class HazardMovement : MonoBehaviour
                 left = true;
                 // Euler(0, 90, 0) turns Vector3.right into (0, 0, -1), so the wing travels toward
                 // negative z at speed units per second.
-                Vector3 POS2 = Quaternion.Euler(0, 90, 0) * Vector3.right;
-                transform.position += POS2 * speed * Time.deltaTime;
+                Vector3 direction = Quaternion.Euler(0, 90, 0) * Vector3.right;
+                transform.position += direction * speed * Time.deltaTime;
             }
             else
             {
-                Vector3 POS2 = Quaternion.Euler(0, 90, 0) * Vector3.right;
-                transform.position += POS2 * speed * Time.deltaTime;
+                Vector3 direction = Quaternion.Euler(0, 90, 0) * Vector3.right;
+                transform.position += direction * speed * Time.deltaTime;
             }
         }
         else if (type == 3) //barrel
@@ -159,10 +159,10 @@ public class HazardMovement : MonoBehaviour
         }
     }
 
-    private IEnumerator SetTrig(int i, float f)
+    private IEnumerator SetTrig(int state, float delay)
     {
-        yield return new WaitForSeconds(f);
-        trig1 = i;
+        yield return new WaitForSeconds(delay);
+        trig1 = state;
     }
 
     IEnumerator ExecuteAfterTime(float time) //after the trigger is switched off

@@ -42,7 +42,7 @@ public class ObjectPooler : MonoBehaviour
 
         for (int i = 0; i < amountToPool; i++)
         {
-             GameObject Pillar = Instantiate(pillar) as GameObject;
+             GameObject Pillar = Instantiate(pillar);
             Pillar.SetActive(false);
             pooledPillars.Add(Pillar);
         }
@@ -53,7 +53,7 @@ public class ObjectPooler : MonoBehaviour
         {
             // Trees alone spawn at this object's position with an identity rotation; the other
             // kinds keep their prefab transform.
-            GameObject Tree = Instantiate(trees, transform.position, Quaternion.identity) as GameObject;
+            GameObject Tree = Instantiate(trees, transform.position, Quaternion.identity);
             Tree.transform.localRotation = Quaternion.identity;
             Tree.SetActive(false);
             pooledTrees.Add(Tree);
@@ -63,7 +63,7 @@ public class ObjectPooler : MonoBehaviour
 
         for (int i = 0; i < amountToPool; i++)
         {
-            GameObject Barrel = Instantiate(barrel) as GameObject;
+            GameObject Barrel = Instantiate(barrel);
             Barrel.SetActive(false);
             pooledBarrels.Add(Barrel);
         }
@@ -72,7 +72,7 @@ public class ObjectPooler : MonoBehaviour
 
         for (int i = 0; i < amountToPool; i++)
         {
-            GameObject Meteor = Instantiate(meteor) as GameObject;
+            GameObject Meteor = Instantiate(meteor);
             Meteor.SetActive(false);
             pooledMeteors.Add(Meteor);
         }
@@ -81,7 +81,7 @@ public class ObjectPooler : MonoBehaviour
 
         for (int i = 0; i < amountToPool; i++)
         {
-            GameObject Boat = Instantiate(boat) as GameObject;
+            GameObject Boat = Instantiate(boat);
             Boat.SetActive(false);
             pooledBoats.Add(Boat);
         }

@@ -71,40 +71,36 @@ public class PlayerControl : MonoBehaviour
 
 
 
-            Vector3 trashVec;
-            trashVec = new Vector3();
-            Vector3 trashVecScreen;
-            trashVecScreen = new Vector3();
             // Depth 10 is the plane the player is projected onto; the screen round trip lets the
             // clamp below work in pixels.
-            trashVec = mainCam.ScreenToWorldPoint(new Vector3(mousePos.x, mousePos.y, 10)); //convert mouse screen position to worldpoint
+            Vector3 worldPos = mainCam.ScreenToWorldPoint(new Vector3(mousePos.x, mousePos.y, 10)); //convert mouse screen position to worldpoint
 
-            trashVecScreen = mainCam.WorldToScreenPoint(trashVec);
+            Vector3 screenPos = mainCam.WorldToScreenPoint(worldPos);
             // Allowed area is from 1/8 to 9/10 of the width and 1/5 to 9/10 of the height; at
             // 680x320 that is x 85..612 and y 64..288.
-            if (trashVecScreen.x < (mainCam.pixelWidth / 8))
+            if (screenPos.x < (mainCam.pixelWidth / 8))
             {
-                trashVecScreen.x = (mainCam.pixelWidth / 8);
+                screenPos.x = (mainCam.pixelWidth / 8);
             }
-            else if (trashVecScreen.x > (mainCam.pixelWidth - (mainCam.pixelWidth / 10)))
+            else if (screenPos.x > (mainCam.pixelWidth - (mainCam.pixelWidth / 10)))
             {
-                trashVecScreen.x = (mainCam.pixelWidth - (mainCam.pixelWidth / 10));
+                screenPos.x = (mainCam.pixelWidth - (mainCam.pixelWidth / 10));
             }
 
-            if (trashVecScreen.y < (mainCam.pixelHeight / 5))
+            if (screenPos.y < (mainCam.pixelHeight / 5))
             {
-                trashVecScreen.y = (mainCam.pixelHeight / 5);
+                screenPos.y = (mainCam.pixelHeight / 5);
             }
-            else if (trashVecScreen.y > (mainCam.pixelHeight - (mainCam.pixelHeight / 10)))
+            else if (screenPos.y > (mainCam.pixelHeight - (mainCam.pixelHeight / 10)))
             {
-                trashVecScreen.y = (mainCam.pixelHeight - (mainCam.pixelHeight / 10));
+                screenPos.y = (mainCam.pixelHeight - (mainCam.pixelHeight / 10));
             }
 
             // Converting back keeps depth 10 from the first projection, so the player stays at a
             // fixed distance from the camera.
-            trashVec = mainCam.ScreenToWorldPoint(trashVecScreen);
+            worldPos = mainCam.ScreenToWorldPoint(screenPos);
 
-            transform.position = trashVec; //update worldspace position var 
+            transform.position = worldPos; //update worldspace position var 
 
             if (player.isActive())
             {

@@ -25,7 +25,7 @@ public class PlayerInfo : MonoBehaviour
     private bool loading = true;
     private bool fade;
     public Canvas canvas;
-    private float a;
+    private float alpha;
     private bool active;
 
     private void Awake()
@@ -133,14 +133,14 @@ public class PlayerInfo : MonoBehaviour
             // continues until the scene reloads.
             if (!alive)
             {
-                a = canvas.GetComponentInChildren<Image>().color.a;
-                a += 0.5f * Time.deltaTime;
-                canvas.GetComponentInChildren<Image>().color = new Color(0, 0, 0, a);
+                alpha = canvas.GetComponentInChildren<Image>().color.a;
+                alpha += 0.5f * Time.deltaTime;
+                canvas.GetComponentInChildren<Image>().color = new Color(0, 0, 0, alpha);
                 // At 0.75 per second the song falls silent in about 1.3 seconds, before the 2
                 // second reload.
                 song.volume -= 0.75f * Time.deltaTime;
             
-                if (a >= 255)
+                if (alpha >= 255)
                 {
                     fade = false;
                 }
@@ -149,12 +149,12 @@ public class PlayerInfo : MonoBehaviour
             {
                 Text text = GameObject.Find("LoadingText").GetComponent<Text>();
                 text.enabled = false;
-                a = canvas.GetComponentInChildren<Image>().color.a;
+                alpha = canvas.GetComponentInChildren<Image>().color.a;
                 // Fading in at 0.5 per second clears a fully opaque overlay in about 2 seconds.
-                a -= 0.5f * Time.deltaTime;
-                canvas.GetComponentInChildren<Image>().color = new Color(0, 0, 0, a);
+                alpha -= 0.5f * Time.deltaTime;
+                canvas.GetComponentInChildren<Image>().color = new Color(0, 0, 0, alpha);
 
-                if(a <= 0)
+                if(alpha <= 0)
                 {
                     fade = false;
                 }
@@ -255,9 +255,9 @@ public class PlayerInfo : MonoBehaviour
         }
     }
 
-    IEnumerator delayLoadScene(float s)
+    IEnumerator delayLoadScene(float seconds)
     {
-        yield return new WaitForSeconds(s);
+        yield return new WaitForSeconds(seconds);
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 }

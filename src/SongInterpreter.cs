@@ -92,9 +92,7 @@ public class SongInterpreter
 
     public string[] InterpretSong()
     {
-        string[] songPlay;
-        songPlay = song.ToArray();
-        return songPlay;
+        return song.ToArray();
     }
 
     void Update()
